@@ -623,8 +623,8 @@ namespace HexChessBoard
                 spriteBatch.Draw(gradient, new Rectangle(screenWidth / 2 - drawSize * 5, pHeight - 10, drawSize * 10, 20 + drawSize), new Color(0.5f, 0.5f, 0.5f, 0.5f));
                 // Ranks are stored from zero and shown from one. For example, a stored rank of 0
                 // reads as "1".
-                int srcRank = tiles[Moves[Moves.Count - 1].SourceTileIndex].rank + 1;
-                int dstRank = tiles[Moves[Moves.Count - 1].DestTileIndex].rank + 1;
+                int srcRank = (int)tiles[Moves[Moves.Count - 1].SourceTileIndex].rank + 1;
+                int dstRank = (int)tiles[Moves[Moves.Count - 1].DestTileIndex].rank + 1;
                 string lastMoveString = tiles[Moves[Moves.Count - 1].SourceTileIndex].file.ToString() + srcRank
                     + " to " + tiles[Moves[Moves.Count - 1].DestTileIndex].file.ToString() + dstRank;
                 // pWidth becomes the right edge of the centred move text, where the captured piece

@@ -109,6 +109,13 @@ namespace HexChessBoard.PlayerComponents
       }
 
       /// <summary>
+      /// Board draws the cursor itself; nothing to do here.
+      /// </summary>
+      public override void Draw(GameTime gameTime)
+      {
+      }
+
+      /// <summary>
       /// Board state changes only in HandleInput. Per-frame work here is the camera easing toward
       /// its desired position.
       /// </summary>
