@@ -518,16 +518,16 @@ namespace HexChessBoard.PlayerComponents
                 || inputState.IsNewButtonPress(Buttons.Y, playerIndex))
             {
                PieceType pType = PieceType.None;
-               if(inputState.IsNewKeyPress(Keys.A, playerIndex))
+               if(inputState.IsNewKeyPress(Keys.A, playerIndex) || inputState.IsNewButtonPress(Buttons.A, playerIndex))
                { pType = PieceType.Queen; }
-               else if (inputState.IsNewKeyPress(Keys.B, playerIndex))
+               else if (inputState.IsNewKeyPress(Keys.B, playerIndex) || inputState.IsNewButtonPress(Buttons.B, playerIndex))
                { pType = PieceType.Bishop; }
-               else if (inputState.IsNewKeyPress(Keys.X, playerIndex))
+               else if (inputState.IsNewKeyPress(Keys.X, playerIndex) || inputState.IsNewButtonPress(Buttons.X, playerIndex))
                { pType = PieceType.Rook;  }
-               else if (inputState.IsNewKeyPress(Keys.Y, playerIndex))
+               else if (inputState.IsNewKeyPress(Keys.Y, playerIndex) || inputState.IsNewButtonPress(Buttons.Y, playerIndex))
                { pType = PieceType.Knight;}
                // Promotion finishes the turn that was held back after the pawn move. The chosen
-               // type goes to EndTurn, and only the keyboard keys set a type other than None.
+               // type goes to EndTurn; keys and buttons A/B/X/Y choose it alike.
                BoardSupport.EndTurn(ref PlayerBoard, pType);
                UpgradingPieces = false;
                SourceTile = null;

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using HexChessBoard;
@@ -71,6 +72,49 @@ namespace HexChessBoard.Tests
             Game.SelectedEntry = 4;
             Press(Keys.Enter);
             return Game.Board;
+        }
+
+        /// <summary>
+        /// Clears the board, sets out the given pieces unmoved and ends the turn before the given
+        /// side's, so that side's moves, checks and castling flags are worked out as in a game.
+        /// </summary>
+        public static void Setup(Board board, PieceColor toMove, params (int Index, PieceType Piece, PieceColor Side)[] pieces)
+        {
+            foreach (Tile tile in board.Tiles)
+            {
+                tile.Piece = PieceType.None;
+                tile.PieceHasMoved = false;
+                tile.AvailableMoves.Clear();
+            }
+            foreach ((int index, PieceType piece, PieceColor side) in pieces)
+            {
+                board.Tiles[index].Piece = piece;
+                board.Tiles[index].Side = side;
+                board.Tiles[index].PieceWasPawnOnStartingTile = piece == PieceType.Pawn;
+                if (piece == PieceType.King && side == PieceColor.White)
+                {
+                    board.WhiteKing = index;
+                }
+                else if (piece == PieceType.King)
+                {
+                    board.BlackKing = index;
+                }
+            }
+            board.CurrentTurn = toMove == PieceColor.White ? PieceColor.Black : PieceColor.White;
+            BoardSupport.EndTurn(ref board, PieceType.None);
+        }
+
+        /// <summary>
+        /// Board keeps its players private; the tests read their cursor, selection and camera.
+        /// </summary>
+        public static Player[] Players(Board board)
+        {
+            return (Player[])typeof(Board).GetField("players", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(board);
+        }
+
+        public static Player DrawnPlayer(Board board)
+        {
+            return (Player)typeof(Board).GetField("curPlayer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(board);
         }
 
         public void Dispose()
