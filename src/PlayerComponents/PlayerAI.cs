@@ -93,7 +93,7 @@ namespace HexChessBoard.PlayerComponents
         {
             DateTime start = DateTime.Now;
 
-            Move move = Evaluation.AlphaBetaRoot(compareBoard, (short)playerBoard.difficulty, possibleMoves);
+            Move move = Evaluation.AlphaBetaRoot(compareBoard, depth, possibleMoves);
             if (move.Score > bestMove.Score)
                 bestMove = move;
 

@@ -68,13 +68,15 @@ namespace HexChessBoard.Tests
             Assert.Equal(new[] { PieceType.Knight }, board.WhitePiecesDead);
         }
 
-        [Fact]
-        public void ComputerAnswersWithALegalMove()
+        /// <summary>
+        /// Plays White's move with the keys, lets the game loop start the computer's search and
+        /// waits for its answer; returns Black's legal moves before it.
+        /// </summary>
+        private (int, int)[] ComputerAnswers(Board board, params Keys[] steps)
         {
-            Board board = fixture.Start(GameVariant.Glinsky, 1);
-            Move(Keys.NumPad5);
-            var legal = board.Tiles.Where(t => t.Piece != PieceType.None && t.Side == Black)
-                .SelectMany(t => t.AvailableMoves.Select(d => (t.IndexInArray, d.IndexInArray))).ToList();
+            Move(steps);
+            (int, int)[] legal = board.Tiles.Where(t => t.Piece != PieceType.None && t.Side == Black)
+                .SelectMany(t => t.AvailableMoves.Select(d => (t.IndexInArray, d.IndexInArray))).ToArray();
 
             board.Update(fixture.Time);
             Assert.True(board.isAIThinking);
@@ -83,12 +85,32 @@ namespace HexChessBoard.Tests
             {
                 Thread.Sleep(50);
             }
-
             Assert.False(board.isAIThinking);
+            return legal;
+        }
+
+        [Fact]
+        public void ComputerAnswersWithALegalMove()
+        {
+            Board board = fixture.Start(GameVariant.Glinsky, 1);
+            (int, int)[] legal = ComputerAnswers(board, Keys.NumPad5);
+
             Assert.Equal(White, board.CurrentTurn);
             Move last = board.Moves.Last();
             Assert.Equal(Black, last.SourceTileSide);
             Assert.Contains((last.SourceTileIndex, last.DestTileIndex), legal);
+        }
+
+        [Fact]
+        public void ComputerSearchesDeeperWhenFewMovesAreLeft()
+        {
+            Board board = fixture.Start(GameVariant.Glinsky, 1);
+            GameFixture.Setup(board, White, (0, PieceType.King, White), (44, PieceType.Queen, White), (90, PieceType.King, Black));
+            (int, int)[] legal = ComputerAnswers(board, Keys.NumPad5);
+
+            // A one-ply search on Easy tries each of Black's moves once and no more.
+            Assert.True(legal.Length < 10);
+            Assert.True(Evaluation.branchCount > legal.Length);
         }
 
         [Fact]

@@ -1,0 +1,59 @@
+using HexChessBoard;
+using Xunit;
+
+namespace HexChessBoard.Tests
+{
+    /// <summary>
+    /// Rules the play jobs rest on: the undo the search and the check filter use, and that filter.
+    /// </summary>
+    [Collection("Game")]
+    public sealed class RulesTests
+    {
+        private const PieceColor White = PieceColor.White, Black = PieceColor.Black;
+        private readonly GameFixture fixture;
+
+        public RulesTests(GameFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void UndoRestoresACaptureAndAnEnPassantCapture()
+        {
+            Board board = fixture.Start(GameVariant.Glinsky, 2);
+            GameFixture.Setup(board, White, (0, PieceType.King, White), (90, PieceType.King, Black), (44, PieceType.Rook, White), (46, PieceType.Queen, Black));
+            BoardSupport.MovePiece(ref board, ref board.Tiles[44], ref board.Tiles[46]);
+            BoardSupport.MovePieceUndoLatest(ref board);
+
+            Assert.Equal(PieceType.Rook, board.Tiles[44].Piece);
+            Assert.Equal((PieceType.Queen, Black), (board.Tiles[46].Piece, board.Tiles[46].Side));
+            Assert.Empty(board.BlackPiecesDead);
+            Assert.Empty(board.Moves);
+
+            // A black pawn that has made its first step stands beside a white pawn.
+            GameFixture.Setup(board, White, (0, PieceType.King, White), (90, PieceType.King, Black), (45, PieceType.Pawn, White), (55, PieceType.Pawn, Black));
+            board.Tiles[55].PieceHasMoved = true;
+            BoardSupport.GetAllSideAvailableMoves(board, White, true);
+            BoardSupport.MovePiece(ref board, ref board.Tiles[45], ref board.Tiles[56]);
+            Assert.Equal(PieceType.None, board.Tiles[55].Piece);
+            BoardSupport.MovePieceUndoLatest(ref board);
+
+            Assert.Equal((PieceType.Pawn, Black), (board.Tiles[55].Piece, board.Tiles[55].Side));
+            Assert.Equal((PieceType.Pawn, White), (board.Tiles[45].Piece, board.Tiles[45].Side));
+            Assert.Equal(PieceType.None, board.Tiles[56].Piece);
+            Assert.Empty(board.BlackPiecesDead);
+        }
+
+        [Fact]
+        public void AMoveThatLeavesTheOwnKingInCheckIsNotOffered()
+        {
+            Board board = fixture.Start(GameVariant.Glinsky, 2);
+            // The white rook on 1 stands between its king on 0 and a black rook on 3, all on file A.
+            GameFixture.Setup(board, White, (0, PieceType.King, White), (1, PieceType.Rook, White), (3, PieceType.Rook, Black), (90, PieceType.King, Black));
+
+            Assert.Contains(board.Tiles[2], board.Tiles[1].AvailableMoves);
+            Assert.Contains(board.Tiles[3], board.Tiles[1].AvailableMoves);
+            Assert.DoesNotContain(board.Tiles[8], board.Tiles[1].AvailableMoves);
+        }
+    }
+}
