@@ -23,8 +23,8 @@ namespace HexChessBoard.Tests
         }
 
         /// <summary>
-        /// Presses the keys on every keyboard index (one keyboard serves all players) and the
-        /// buttons on the given pad for one frame, then lets the game handle that input.
+        /// Presses the keys for one frame on every keyboard index (one keyboard serves all
+        /// players), then lets the game handle that input.
         /// </summary>
         public void Press(params Keys[] keys)
         {
@@ -59,7 +59,7 @@ namespace HexChessBoard.Tests
         /// <summary>
         /// Starts a game from the setup menu with the given settings, as a player would.
         /// </summary>
-        public Board Start(GameVariant variant, int players, PieceColor player1 = PieceColor.White, Difficulty difficulty = Difficulty.Easy)
+        public Board Start(GameVariant variant, int players)
         {
             if (Game.Board != null)
             {
@@ -67,8 +67,8 @@ namespace HexChessBoard.Tests
             }
             Game.Variant = variant;
             Game.NumPlayers = players;
-            Game.Player1Color = player1;
-            Game.Difficulty = difficulty;
+            Game.Player1Color = PieceColor.White;
+            Game.Difficulty = Difficulty.Easy;
             Game.SelectedEntry = 4;
             Press(Keys.Enter);
             return Game.Board;
