@@ -1,4 +1,3 @@
-using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -99,7 +98,7 @@ namespace HexChessBoard
                     switch (SelectedEntry)
                     {
                         case 0:
-                            Variant = (GameVariant)(((int)Variant + 1) % 3);
+                            Variant = (GameVariant)(((int)Variant + 1) % variantNames.Length);
                             break;
                         case 1:
                             NumPlayers = NumPlayers == 1 ? 2 : 1;

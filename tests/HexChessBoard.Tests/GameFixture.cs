@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
-using HexChessBoard;
 using HexChessBoard.PlayerComponents;
 using Xunit;
 

@@ -1,6 +1,5 @@
 using System.Linq;
 using Microsoft.Xna.Framework.Input;
-using HexChessBoard;
 using Xunit;
 
 namespace HexChessBoard.Tests

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
-using HexChessBoard;
 using HexChessBoard.PlayerComponents;
 using Xunit;
 

@@ -1,4 +1,3 @@
-using HexChessBoard;
 using Xunit;
 
 namespace HexChessBoard.Tests
