@@ -8,7 +8,7 @@ if [ "$(id -u)" = 0 ]; then
     apt-get update -q && apt-get install -y -q xvfb xauth libminizip1 fonts-dejavu-core
   fi
   # The content builder's model importer opens libdl.so, which Debian 12 ships only as libdl.so.2.
-  libdl=$(ldconfig -p | awk '/libdl\.so\.2 .*x86-64/ {print $NF; exit}')
+  libdl=$(ldconfig -p | awk '/libdl\.so\.2 .*x86-64/ && !l {l = $NF} END {print l}')
   [ -e "${libdl%.2}" ] || ln -s "$libdl" "${libdl%.2}"
 fi
 export ALSOFT_DRIVERS=null
