@@ -315,12 +315,8 @@ namespace HexChessBoard
                     tiles[i].Side = p_Board.tiles[i].Side;
                     tiles[i].PieceWasPawnOnStartingTile = p_Board.tiles[i].PieceWasPawnOnStartingTile;
                     tiles[i].PieceHasMoved = p_Board.tiles[i].PieceHasMoved;
-                    // The en passant index is copied only when the source tile flags it. Otherwise
-                    // the new tile keeps its constructed default.
-                    if (p_Board.tiles[i].WasEnPassant)
-                    {
-                        tiles[i].EnPassantIndex = p_Board.tiles[i].EnPassantIndex;
-                    }
+                    tiles[i].WasEnPassant = p_Board.tiles[i].WasEnPassant;
+                    tiles[i].EnPassantIndex = p_Board.tiles[i].EnPassantIndex;
                     for (int j = 0; j < p_Board.tiles[i].AvailableMoves.Count; j++)
                     {
                         // Available moves are re-pointed at this board's own tiles by index, so

@@ -2345,6 +2345,8 @@ namespace HexChessBoard
                 board.Tiles[latestMove.SourceTileIndex].PieceHasMoved = latestMove.SourceTilePieceHasMoved;
                 // The en passant tests read this flag.
                 board.Tiles[latestMove.SourceTileIndex].PieceWasPawnOnStartingTile = latestMove.SourceTilePieceWasPawnOnStartingTile;
+                board.Tiles[latestMove.SourceTileIndex].WasEnPassant = latestMove.WasEnPassant;
+                board.Tiles[latestMove.SourceTileIndex].EnPassantIndex = latestMove.EnPassantIndex;
 
                 //Moves the tile back to its original position
                 board.Tiles[latestMove.DestTileIndex].Piece = latestMove.DestTilePiece;
@@ -2359,13 +2361,6 @@ namespace HexChessBoard
                     //Check to see if the pawn was on a different column if it was, then the hex tile was en passant
                     if (board.Tiles[latestMove.SourceTileIndex].file != board.Tiles[latestMove.DestTileIndex].file)
                     {
-                        //Re-adds enpassant variables to trickle down after 1 turn
-                        board.Tiles[latestMove.SourceTileIndex].WasEnPassant = true;
-                        // The en passant index is restored so the pawn is still marked with its
-                        // victim.
-                        board.Tiles[latestMove.SourceTileIndex].EnPassantIndex = latestMove.EnPassantIndex;
-
-
                         //Replaces the en passant piece to where it was before human got to it then removes a peice from the dead team
                         board.Tiles[latestMove.EnPassantIndex].Piece = PieceType.Pawn;
                         // The pawn goes back on the tile that MovePiece cleared.

@@ -3,7 +3,7 @@ using Xunit;
 namespace HexChessBoard.Tests
 {
     /// <summary>
-    /// Rules the play jobs rest on: the undo the search and the check filter use, and that filter.
+    /// Rules the play jobs rest on: the undo the search and the check filter use, that filter and en passant.
     /// </summary>
     [Collection("Game")]
     public sealed class RulesTests
@@ -41,6 +41,26 @@ namespace HexChessBoard.Tests
             Assert.Equal((PieceType.Pawn, White), (board.Tiles[45].Piece, board.Tiles[45].Side));
             Assert.Equal(PieceType.None, board.Tiles[56].Piece);
             Assert.Empty(board.BlackPiecesDead);
+        }
+
+        [Fact]
+        public void EnPassantMayTakeThePawnThatGivesCheck()
+        {
+            Board board = fixture.Start(GameVariant.Glinsky, 2);
+            // White king b4, white pawn b5 that has moved before, black pawn c7, black king l1.
+            GameFixture.Setup(board, Black, (9, PieceType.King, White), (10, PieceType.Pawn, White), (19, PieceType.Pawn, Black), (85, PieceType.King, Black));
+            board.Tiles[10].PieceHasMoved = true;
+            board.Tiles[10].PieceWasPawnOnStartingTile = false;
+            BoardSupport.MovePiece(ref board, ref board.Tiles[19], ref board.Tiles[17]);    // c7-c5, check
+            BoardSupport.EndTurn(ref board, PieceType.None);
+            Assert.True(board.WhiteCheck);
+            Assert.Contains(board.Tiles[18], board.Tiles[10].AvailableMoves);
+
+            BoardSupport.MovePiece(ref board, ref board.Tiles[10], ref board.Tiles[18]);    // b5xc6 en passant
+            BoardSupport.EndTurn(ref board, PieceType.None);
+
+            Assert.Equal(PieceType.None, board.Tiles[17].Piece);
+            Assert.False(board.WhiteCheck);
         }
 
         [Fact]
