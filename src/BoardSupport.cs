@@ -2165,7 +2165,7 @@ namespace HexChessBoard
             #region Sets Tile Variables
 
             //Sets a special variable for checking if the pawn moved off the starting tile
-            if (SourceTile.Piece == PieceType.Pawn && SourceTile.PieceHasMoved == true && SourceTile.PieceWasPawnOnStartingTile == true)
+            if (SourceTile.PieceHasMoved == true)
             {
                 //Sets the tiles to for future EnPassant validations
                 DestTile.PieceWasPawnOnStartingTile = false;

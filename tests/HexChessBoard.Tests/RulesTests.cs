@@ -64,6 +64,23 @@ namespace HexChessBoard.Tests
         }
 
         [Fact]
+        public void APawnThatHasMadeThreeStepsIsNotTakenEnPassant()
+        {
+            Board board = fixture.Start(GameVariant.Glinsky, 2);
+            // White king a1, white pawn b4 that has moved before, black pawn c7, black king l1.
+            GameFixture.Setup(board, Black, (0, PieceType.King, White), (9, PieceType.Pawn, White), (19, PieceType.Pawn, Black), (85, PieceType.King, Black));
+            board.Tiles[9].PieceHasMoved = true;
+            board.Tiles[9].PieceWasPawnOnStartingTile = false;
+            foreach ((int from, int to) in new[] { (19, 18), (0, 1), (18, 17), (1, 0), (17, 16) })   // c6, Ka2, c5, Ka1, c4
+            {
+                BoardSupport.MovePiece(ref board, ref board.Tiles[from], ref board.Tiles[to]);
+                BoardSupport.EndTurn(ref board, PieceType.None);
+            }
+
+            Assert.Equal(new[] { board.Tiles[10] }, board.Tiles[9].AvailableMoves);
+        }
+
+        [Fact]
         public void AMoveThatLeavesTheOwnKingInCheckIsNotOffered()
         {
             Board board = fixture.Start(GameVariant.Glinsky, 2);
