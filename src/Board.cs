@@ -789,6 +789,7 @@ namespace HexChessBoard
 
                 switch (WhitePiecesDead[i])
                 {
+                    case PieceType.Dead:
                     case PieceType.Pawn:
                         spriteBatch.Draw(pawnWhiteTex, new Rectangle(pWidth, pHeight, drawSize, drawSize), Color.White);
                         break;
@@ -837,6 +838,7 @@ namespace HexChessBoard
 
                 switch (BlackPiecesDead[i])
                 {
+                    case PieceType.Dead:
                     case PieceType.Pawn:
                         spriteBatch.Draw(pawnBlackTex, new Rectangle(pWidth, pHeight, drawSize, drawSize), Color.White);
                         break;
