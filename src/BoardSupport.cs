@@ -983,8 +983,8 @@ namespace HexChessBoard
                                             {
                                                 // Only one EnPassantIndex is stored per tile. If
                                                 // both sides qualify, the second write replaces the
-                                                // first, and MovePiece removes whichever pawn index
-                                                // was written last.
+                                                // first, and MovePiece finds the victim again from
+                                                // the destination's file.
                                                 availableTiles.Add(tile.neighbors[2]);
 
                                                 //Display special message for EnPassant move
@@ -2058,8 +2058,15 @@ namespace HexChessBoard
             PieceColor oppositeSide = kingSide == PieceColor.White ? PieceColor.Black : PieceColor.White;
             
             // This overwrites the AvailableMoves of every opposing piece on the board passed in,
-            // as a side effect.
+            // as a side effect. The tile holds a piece of the king's side meanwhile, so pawns list
+            // it as a capture even when it is empty.
+            PieceType tilePiece = tile.Piece;
+            PieceColor tileSide = tile.Side;
+            tile.Piece = PieceType.King;
+            tile.Side = kingSide;
             BoardSupport.GetAllSideAvailableMoves(board, oppositeSide, false);
+            tile.Piece = tilePiece;
+            tile.Side = tileSide;
 
             //Gets all the opposing moves and adds it to the opposing moves of the king                            
             for (int l = 0; l < board.Tiles.Length; l++)
@@ -2071,9 +2078,7 @@ namespace HexChessBoard
                     if (board.Tiles[l].Piece == PieceType.Pawn)
                     {
                         // A pawn's forward moves stay on its own file and cannot capture, so only
-                        // its off-file targets count as attacks. On an empty tile those targets
-                        // are only listed for en passant, so pawn attacks on empty castling tiles
-                        // are mostly not seen.
+                        // its off-file targets count as attacks.
                         if (board.Tiles[l].AvailableMoves.Contains(tile) == true && tile.file != board.Tiles[l].file)
                         {
                             // A pawn attack was found.
@@ -2101,9 +2106,26 @@ namespace HexChessBoard
         /// <param name="DestTile"></param>
         public static void MovePiece(ref Board board, ref Tile SourceTile, ref Tile DestTile)
         {
+            //Only the last en passant victim found is stored, so when it stands by the other diagonal the
+            //victim is the first en passant pawn beside the source on the destination's file
+            if (SourceTile.Piece == PieceType.Pawn && SourceTile.WasEnPassant == true && SourceTile.file != DestTile.file && board.Tiles[SourceTile.EnPassantIndex].file != DestTile.file)
+            {
+                foreach (Tile neighbor in SourceTile.neighbors)
+                {
+                    if (neighbor != null && neighbor.file == DestTile.file && neighbor.Piece == PieceType.Pawn && neighbor.Side != SourceTile.Side && neighbor.PieceWasPawnOnStartingTile == true && neighbor.PieceHasMoved == true)
+                    {
+                        SourceTile.EnPassantIndex = neighbor.IndexInArray;
+                        break;
+                    }
+                }
+            }
+
             //Creates a move based on the original source tile and Destination tile
             Move move = new Move(SourceTile.Piece, SourceTile.Side, SourceTile.IndexInArray, DestTile.IndexInArray, DestTile.Piece, SourceTile.WasEnPassant, SourceTile.EnPassantIndex, SourceTile.PieceHasMoved,
                 SourceTile.PieceWasPawnOnStartingTile, board.RepeatedMoveCount, board.FiftyMoveCount, 0);
+            //Keeps the captured piece's flags so undo can give them back
+            move.DestTilePieceHasMoved = DestTile.PieceHasMoved;
+            move.DestTilePieceWasPawnOnStartingTile = DestTile.PieceWasPawnOnStartingTile;
 
             //Adds a move to the list of moves
             board.Moves.Add(move);
@@ -2353,6 +2375,8 @@ namespace HexChessBoard
                 // The restored destination always gets the non-moving side. For an empty tile this
                 // is only a stale Side, since Piece is None.
                 board.Tiles[latestMove.DestTileIndex].Side = CurrentTurn;
+                board.Tiles[latestMove.DestTileIndex].PieceHasMoved = latestMove.DestTilePieceHasMoved;
+                board.Tiles[latestMove.DestTileIndex].PieceWasPawnOnStartingTile = latestMove.DestTilePieceWasPawnOnStartingTile;
 
                 //Replaced the piece on the tile if it was ate by enpassant as it can't be removed unlike the other ones
                 //Checks if the piece was a pawn with moved to a empty tile

@@ -28,6 +28,8 @@ namespace HexChessBoard
         public int EnPassantIndex;
         public bool SourceTilePieceHasMoved;
         public bool SourceTilePieceWasPawnOnStartingTile;
+        public bool DestTilePieceHasMoved;
+        public bool DestTilePieceWasPawnOnStartingTile;
         public short BoardRepeatCount;
         public short BoardFiftyMoveCount;
         public int Score;

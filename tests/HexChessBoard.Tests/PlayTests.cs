@@ -177,7 +177,9 @@ namespace HexChessBoard.Tests
         public void EnPassantTakesThePawnThatStepsPast()
         {
             Board board = fixture.Start(GameVariant.Glinsky, 2);
-            GameFixture.Setup(board, Black, (0, PieceType.King, White), (90, PieceType.King, Black), (45, PieceType.Pawn, White), (57, PieceType.Pawn, Black));
+            // The black pawn on 34 has made its first step, so 45 may also take it on the other diagonal.
+            GameFixture.Setup(board, Black, (0, PieceType.King, White), (90, PieceType.King, Black), (45, PieceType.Pawn, White), (57, PieceType.Pawn, Black), (34, PieceType.Pawn, Black));
+            board.Tiles[34].PieceHasMoved = true;
             fixture.Press(Keys.NumPad1);
             Move(Keys.NumPad5, Keys.NumPad5);       // Black: 57 to 55, past 56
             Assert.Equal(PieceType.Pawn, board.Tiles[55].Piece);
@@ -188,6 +190,7 @@ namespace HexChessBoard.Tests
             Assert.Equal(PieceType.Pawn, board.Tiles[56].Piece);
             Assert.Equal(White, board.Tiles[56].Side);
             Assert.Equal(PieceType.None, board.Tiles[55].Piece);
+            Assert.Equal(PieceType.Pawn, board.Tiles[34].Piece);
             Assert.Equal(new[] { PieceType.Dead }, board.BlackPiecesDead);
         }
 
@@ -212,6 +215,10 @@ namespace HexChessBoard.Tests
             Assert.Equal(PieceType.Rook, board.Tiles[56].Piece);
             Assert.Equal(Black, board.Tiles[56].Side);
             Assert.Equal(White, board.CurrentTurn);
+
+            // A black pawn on 32 attacks the empty tile 21 that the king would cross.
+            GameFixture.Setup(board, White, (30, PieceType.King, White), (0, PieceType.Rook, White), (39, PieceType.King, Black), (32, PieceType.Pawn, Black));
+            Assert.Equal(0, board.CanCastleWhiteQueen);
         }
 
         [Fact]

@@ -26,6 +26,7 @@ namespace HexChessBoard.Tests
 
             Assert.Equal(PieceType.Rook, board.Tiles[44].Piece);
             Assert.Equal((PieceType.Queen, Black), (board.Tiles[46].Piece, board.Tiles[46].Side));
+            Assert.Equal((false, false), (board.Tiles[46].PieceHasMoved, board.Tiles[46].PieceWasPawnOnStartingTile));
             Assert.Empty(board.BlackPiecesDead);
             Assert.Empty(board.Moves);
 
