@@ -650,79 +650,79 @@ namespace HexChessBoard
                                     {
                                         if (0 < i && i < 5)
                                         {
-                                            if (!(board.Tiles[i + 7].Piece == PieceType.Pawn && board.Tiles[i + 7].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 7].Piece == PieceType.Pawn && board.Tiles[i + 7].Side == PieceColor.Black))
                                             {
-                                                temp -= 12;
+                                                temp += 12;
                                             }
                                         }
                                         else if (6 < i && i < 12)
                                         {
-                                            if (!(board.Tiles[i + 8].Piece == PieceType.Pawn && board.Tiles[i + 8].Side == PieceColor.White) && !(board.Tiles[i - 6].Piece == PieceType.Pawn && board.Tiles[i - 6].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 8].Piece == PieceType.Pawn && board.Tiles[i + 8].Side == PieceColor.Black) && !(board.Tiles[i - 6].Piece == PieceType.Pawn && board.Tiles[i - 6].Side == PieceColor.Black))
                                             {
-                                                temp -= 14;
+                                                temp += 14;
                                             }
                                         }
                                         else if (13 < i && i < 20)
                                         {
-                                            if (!(board.Tiles[i + 9].Piece == PieceType.Pawn && board.Tiles[i + 9].Side == PieceColor.White) && !(board.Tiles[i - 7].Piece == PieceType.Pawn && board.Tiles[i - 7].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 9].Piece == PieceType.Pawn && board.Tiles[i + 9].Side == PieceColor.Black) && !(board.Tiles[i - 7].Piece == PieceType.Pawn && board.Tiles[i - 7].Side == PieceColor.Black))
                                             {
-                                                temp -= 16;
+                                                temp += 16;
                                             }
                                         }
                                         else if (22 < i && i < 27)
                                         {
-                                            if (!(board.Tiles[i + 10].Piece == PieceType.Pawn && board.Tiles[i + 10].Side == PieceColor.White) && !(board.Tiles[i - 8].Piece == PieceType.Pawn && board.Tiles[i - 8].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 10].Piece == PieceType.Pawn && board.Tiles[i + 10].Side == PieceColor.Black) && !(board.Tiles[i - 8].Piece == PieceType.Pawn && board.Tiles[i - 8].Side == PieceColor.Black))
                                             {
-                                                temp -= 18;
+                                                temp += 18;
                                             }
                                         }
                                         else if (32 < i && i < 39)
                                         {
-                                            if (!(board.Tiles[i + 11].Piece == PieceType.Pawn && board.Tiles[i + 11].Side == PieceColor.White) && !(board.Tiles[i - 9].Piece == PieceType.Pawn && board.Tiles[i - 9].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 11].Piece == PieceType.Pawn && board.Tiles[i + 11].Side == PieceColor.Black) && !(board.Tiles[i - 9].Piece == PieceType.Pawn && board.Tiles[i - 9].Side == PieceColor.Black))
                                             {
-                                                temp -= 20;
+                                                temp += 20;
                                             }
                                         }
                                         else if (43 < i && i < 50)
                                         {
-                                            if (!(board.Tiles[i + 11].Piece == PieceType.Pawn && board.Tiles[i + 11].Side == PieceColor.White) && !(board.Tiles[i - 10].Piece == PieceType.Pawn && board.Tiles[i - 10].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 11].Piece == PieceType.Pawn && board.Tiles[i + 11].Side == PieceColor.Black) && !(board.Tiles[i - 10].Piece == PieceType.Pawn && board.Tiles[i - 10].Side == PieceColor.Black))
                                             {
-                                                temp -= 22;
+                                                temp += 22;
                                             }
                                         }
                                         else if (53 < i && i < 60)
                                         {
-                                            if (!(board.Tiles[i + 10].Piece == PieceType.Pawn && board.Tiles[i + 10].Side == PieceColor.White) && !(board.Tiles[i - 10].Piece == PieceType.Pawn && board.Tiles[i - 10].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 10].Piece == PieceType.Pawn && board.Tiles[i + 10].Side == PieceColor.Black) && !(board.Tiles[i - 10].Piece == PieceType.Pawn && board.Tiles[i - 10].Side == PieceColor.Black))
                                             {
-                                                temp -= 20;
+                                                temp += 20;
                                             }
                                         }
                                         else if (62 < i && i < 69)
                                         {
-                                            if (!(board.Tiles[i + 9].Piece == PieceType.Pawn && board.Tiles[i + 9].Side == PieceColor.White) && !(board.Tiles[i - 9].Piece == PieceType.Pawn && board.Tiles[i - 9].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 9].Piece == PieceType.Pawn && board.Tiles[i + 9].Side == PieceColor.Black) && !(board.Tiles[i - 9].Piece == PieceType.Pawn && board.Tiles[i - 9].Side == PieceColor.Black))
                                             {
-                                                temp -= 18;
+                                                temp += 18;
                                             }
                                         }
                                         else if (70 < i && i < 77)
                                         {
-                                            if (!(board.Tiles[i + 8].Piece == PieceType.Pawn && board.Tiles[i + 8].Side == PieceColor.White) && !(board.Tiles[i - 8].Piece == PieceType.Pawn && board.Tiles[i - 8].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 8].Piece == PieceType.Pawn && board.Tiles[i + 8].Side == PieceColor.Black) && !(board.Tiles[i - 8].Piece == PieceType.Pawn && board.Tiles[i - 8].Side == PieceColor.Black))
                                             {
-                                                temp -= 16;
+                                                temp += 16;
                                             }
                                         }
                                         else if (78 < i && i < 84)
                                         {
-                                            if (!(board.Tiles[i + 7].Piece == PieceType.Pawn && board.Tiles[i + 7].Side == PieceColor.White) && !(board.Tiles[i - 7].Piece == PieceType.Pawn && board.Tiles[i - 7].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 7].Piece == PieceType.Pawn && board.Tiles[i + 7].Side == PieceColor.Black) && !(board.Tiles[i - 7].Piece == PieceType.Pawn && board.Tiles[i - 7].Side == PieceColor.Black))
                                             {
-                                                temp -= 14;
+                                                temp += 14;
                                             }
                                         }
                                         else if (85 < i && i < 90)
                                         {
-                                            if (!(board.Tiles[i - 6].Piece == PieceType.Pawn && board.Tiles[i - 6].Side == PieceColor.White))
+                                            if (!(board.Tiles[i - 6].Piece == PieceType.Pawn && board.Tiles[i - 6].Side == PieceColor.Black))
                                             {
-                                                temp -= 12;
+                                                temp += 12;
                                             }
                                         }
                                     }
@@ -730,79 +730,79 @@ namespace HexChessBoard
                                     {
                                         if (0 < i && i < 5)
                                         {
-                                            if (!(board.Tiles[i + 8].Piece == PieceType.Pawn && board.Tiles[i + 8].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 8].Piece == PieceType.Pawn && board.Tiles[i + 8].Side == PieceColor.Black))
                                             {
-                                                temp -= 12;
+                                                temp += 12;
                                             }
                                         }
                                         else if (7 < i && i < 12)
                                         {
-                                            if (!(board.Tiles[i + 9].Piece == PieceType.Pawn && board.Tiles[i + 9].Side == PieceColor.White) && !(board.Tiles[i - 5].Piece == PieceType.Pawn && board.Tiles[i - 5].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 9].Piece == PieceType.Pawn && board.Tiles[i + 9].Side == PieceColor.Black) && !(board.Tiles[i - 5].Piece == PieceType.Pawn && board.Tiles[i - 5].Side == PieceColor.Black))
                                             {
-                                                temp -= 14;
+                                                temp += 14;
                                             }
                                         }
                                         else if (14 < i && i < 20)
                                         {
-                                            if (!(board.Tiles[i + 10].Piece == PieceType.Pawn && board.Tiles[i + 10].Side == PieceColor.White) && !(board.Tiles[i - 6].Piece == PieceType.Pawn && board.Tiles[i - 6].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 10].Piece == PieceType.Pawn && board.Tiles[i + 10].Side == PieceColor.Black) && !(board.Tiles[i - 6].Piece == PieceType.Pawn && board.Tiles[i - 6].Side == PieceColor.Black))
                                             {
-                                                temp -= 16;
+                                                temp += 16;
                                             }
                                         }
                                         else if (23 < i && i < 27)
                                         {
-                                            if (!(board.Tiles[i + 11].Piece == PieceType.Pawn && board.Tiles[i + 11].Side == PieceColor.White) && !(board.Tiles[i - 7].Piece == PieceType.Pawn && board.Tiles[i - 7].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 11].Piece == PieceType.Pawn && board.Tiles[i + 11].Side == PieceColor.Black) && !(board.Tiles[i - 7].Piece == PieceType.Pawn && board.Tiles[i - 7].Side == PieceColor.Black))
                                             {
-                                                temp -= 18;
+                                                temp += 18;
                                             }
                                         }
                                         else if (33 < i && i < 39)
                                         {
-                                            if (!(board.Tiles[i + 12].Piece == PieceType.Pawn && board.Tiles[i + 12].Side == PieceColor.White) && !(board.Tiles[i - 8].Piece == PieceType.Pawn && board.Tiles[i - 8].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 12].Piece == PieceType.Pawn && board.Tiles[i + 12].Side == PieceColor.Black) && !(board.Tiles[i - 8].Piece == PieceType.Pawn && board.Tiles[i - 8].Side == PieceColor.Black))
                                             {
-                                                temp -= 20;
+                                                temp += 20;
                                             }
                                         }
                                         else if (44 < i && i < 49)
                                         {
-                                            if (!(board.Tiles[i + 12].Piece == PieceType.Pawn && board.Tiles[i + 12].Side == PieceColor.White) && !(board.Tiles[i - 9].Piece == PieceType.Pawn && board.Tiles[i - 9].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 12].Piece == PieceType.Pawn && board.Tiles[i + 12].Side == PieceColor.Black) && !(board.Tiles[i - 9].Piece == PieceType.Pawn && board.Tiles[i - 9].Side == PieceColor.Black))
                                             {
-                                                temp -= 22;
+                                                temp += 22;
                                             }
                                         }
                                         else if (54 < i && i < 59)
                                         {
-                                            if (!(board.Tiles[i + 11].Piece == PieceType.Pawn && board.Tiles[i + 11].Side == PieceColor.White) && !(board.Tiles[i - 9].Piece == PieceType.Pawn && board.Tiles[i - 9].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 11].Piece == PieceType.Pawn && board.Tiles[i + 11].Side == PieceColor.Black) && !(board.Tiles[i - 9].Piece == PieceType.Pawn && board.Tiles[i - 9].Side == PieceColor.Black))
                                             {
-                                                temp -= 20;
+                                                temp += 20;
                                             }
                                         }
                                         else if (63 < i && i < 68)
                                         {
-                                            if (!(board.Tiles[i + 10].Piece == PieceType.Pawn && board.Tiles[i + 10].Side == PieceColor.White) && !(board.Tiles[i - 8].Piece == PieceType.Pawn && board.Tiles[i - 8].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 10].Piece == PieceType.Pawn && board.Tiles[i + 10].Side == PieceColor.Black) && !(board.Tiles[i - 8].Piece == PieceType.Pawn && board.Tiles[i - 8].Side == PieceColor.Black))
                                             {
-                                                temp -= 18;
+                                                temp += 18;
                                             }
                                         }
                                         else if (71 < i && i < 76)
                                         {
-                                            if (!(board.Tiles[i + 9].Piece == PieceType.Pawn && board.Tiles[i + 9].Side == PieceColor.White) && !(board.Tiles[i - 7].Piece == PieceType.Pawn && board.Tiles[i - 7].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 9].Piece == PieceType.Pawn && board.Tiles[i + 9].Side == PieceColor.Black) && !(board.Tiles[i - 7].Piece == PieceType.Pawn && board.Tiles[i - 7].Side == PieceColor.Black))
                                             {
-                                                temp -= 16;
+                                                temp += 16;
                                             }
                                         }
                                         else if (79 < i && i < 83)
                                         {
-                                            if (!(board.Tiles[i + 8].Piece == PieceType.Pawn && board.Tiles[i + 8].Side == PieceColor.White) && !(board.Tiles[i - 6].Piece == PieceType.Pawn && board.Tiles[i - 6].Side == PieceColor.White))
+                                            if (!(board.Tiles[i + 8].Piece == PieceType.Pawn && board.Tiles[i + 8].Side == PieceColor.Black) && !(board.Tiles[i - 6].Piece == PieceType.Pawn && board.Tiles[i - 6].Side == PieceColor.Black))
                                             {
-                                                temp -= 14;
+                                                temp += 14;
                                             }
                                         }
                                         else if (86 < i && i < 90)
                                         {
-                                            if (!(board.Tiles[i - 5].Piece == PieceType.Pawn && board.Tiles[i - 5].Side == PieceColor.White))
+                                            if (!(board.Tiles[i - 5].Piece == PieceType.Pawn && board.Tiles[i - 5].Side == PieceColor.Black))
                                             {
-                                                temp -= 12;
+                                                temp += 12;
                                             }
                                         }
                                     }

@@ -1,3 +1,4 @@
+using System.Reflection;
 using Xunit;
 
 namespace HexChessBoard.Tests
@@ -79,6 +80,18 @@ namespace HexChessBoard.Tests
             }
 
             Assert.Equal(new[] { board.Tiles[10] }, board.Tiles[9].AvailableMoves);
+        }
+
+        [Fact]
+        public void TheComputerScoresAMirroredPositionEven()
+        {
+            Board board = fixture.Start(GameVariant.Glinsky, 1);
+            // Tile 90 - i mirrors tile i through the board's centre: kings a1 and l6, pawns f5 and f7,
+            // each pawn without a defender.
+            GameFixture.Setup(board, White, (0, PieceType.King, White), (90, PieceType.King, Black), (44, PieceType.Pawn, White), (46, PieceType.Pawn, Black));
+            BoardSupport.GetAllSideAvailableMoves(board, Black, false);
+
+            Assert.Equal(0, typeof(Evaluation).GetMethod("BoardScore", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { board }));
         }
 
         [Fact]
