@@ -1043,6 +1043,7 @@ namespace HexChessBoard
                     else if(isAIThinking)
                     {
                         players[0].Update(this, gameTime);
+                        break;
                     }
                 }
             }

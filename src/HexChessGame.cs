@@ -71,7 +71,11 @@ namespace HexChessBoard
             HandleInput(gameTime);
             if (Board != null)
             {
-                Board.Update(gameTime);
+                // The computer plays its move onto the board from another thread, under this lock.
+                lock (Board)
+                {
+                    Board.Update(gameTime);
+                }
             }
             base.Update(gameTime);
         }
@@ -161,7 +165,10 @@ namespace HexChessBoard
         /// </summary>
         private void LeaveGame()
         {
-            boardContent.Unload();
+            lock (Board)
+            {
+                boardContent.Unload();
+            }
             boardContent = null;
             Board = null;
         }
@@ -177,7 +184,10 @@ namespace HexChessBoard
                 GraphicsDevice.DepthStencilState = DepthStencilState.Default;
                 GraphicsDevice.BlendState = BlendState.Opaque;
                 GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
-                Board.Draw(gameTime, spriteBatch, graphics.PreferredBackBufferWidth, graphics.PreferredBackBufferHeight);
+                lock (Board)
+                {
+                    Board.Draw(gameTime, spriteBatch, graphics.PreferredBackBufferWidth, graphics.PreferredBackBufferHeight);
+                }
             }
             else
             {

@@ -9,7 +9,7 @@ namespace HexChessBoard.PlayerComponents
 {
     /// <summary>
     /// Computer opponent. Update starts a search on a thread-pool thread and returns at once. The
-    /// move is played on the live board later, from that thread.
+    /// move is played on the live board later, from that thread, under a lock on the board.
     /// </summary>
     class PlayerAI : Player
     {
@@ -100,9 +100,10 @@ namespace HexChessBoard.PlayerComponents
             DateTime end = DateTime.Now;
             TimeSpan elapse = end - start;
             //Added code to make the AI wait so it does not respond unnaturally quickly.
-            if (elapse.Seconds < 2)
+            if (elapse.TotalSeconds < 2)
                 Thread.Sleep(1000);
-            //it's done thinking. Let's move a piece
+            //it's done thinking. Let's move a piece while the game thread is kept off the board
+            lock (playerBoard)
             if (!playerBoard.moveSound.IsDisposed)
             {
                 //Sound logic (copied from Player)

@@ -146,9 +146,9 @@ namespace HexChessBoard.PlayerComponents
                     case ViewportLocation.BottomHalf:
                     customViewport = p_viewport;
                     customViewport.Height = customViewport.Height / 2;
-                    // For a 720-high viewport: Height 360 and Y 361, so this half starts one row
-                    // below where TopHalf ends.
-                    customViewport.Y = customViewport.Height + 1;
+                    // For a 720-high viewport: Height 360 and Y 360, so this half starts on the row
+                    // just below TopHalf.
+                    customViewport.Y = customViewport.Height;
                     ScreenSize = new Vector2(customViewport.Width, customViewport.Height);
                     projectionMatrix = Matrix.CreatePerspectiveFieldOfView((float) (Math.PI / 8), aspectRatio, nearPlaneDistance,
                                                                            farPlaneDistance);
@@ -156,7 +156,7 @@ namespace HexChessBoard.PlayerComponents
                     case ViewportLocation.BottomLeft:
                     customViewport = p_viewport;
                     customViewport.Height = customViewport.Height / 2;
-                    customViewport.Y = customViewport.Height + 1;
+                    customViewport.Y = customViewport.Height;
                     customViewport.Width = customViewport.Width / 2;
                     customViewport.X = 0;
                     ScreenSize = new Vector2(customViewport.Width, customViewport.Height);
@@ -166,9 +166,9 @@ namespace HexChessBoard.PlayerComponents
                     case ViewportLocation.BottomRight:
                     customViewport = p_viewport;
                     customViewport.Height = customViewport.Height / 2;
-                    customViewport.Y = customViewport.Height + 1;
+                    customViewport.Y = customViewport.Height;
                     customViewport.Width = customViewport.Width / 2;
-                    customViewport.X = customViewport.Width + 1;
+                    customViewport.X = customViewport.Width;
                     ScreenSize = new Vector2(customViewport.Width, customViewport.Height);
                     projectionMatrix = Matrix.CreatePerspectiveFieldOfView((float) (Math.PI / 8), aspectRatio, nearPlaneDistance,
                                                                            farPlaneDistance);
@@ -199,7 +199,7 @@ namespace HexChessBoard.PlayerComponents
                     customViewport = p_viewport;
                     customViewport.Height = customViewport.Height / 2;
                     customViewport.Width = customViewport.Width / 2;
-                    customViewport.X = customViewport.Width + 1;
+                    customViewport.X = customViewport.Width;
                     ScreenSize = new Vector2(customViewport.Width, customViewport.Height);
                     projectionMatrix = Matrix.CreatePerspectiveFieldOfView((float) (Math.PI / 8), aspectRatio, nearPlaneDistance,
                                                                            farPlaneDistance);
@@ -334,9 +334,8 @@ namespace HexChessBoard.PlayerComponents
                 else
                     CameraTarget.Z = VectorAfterLerp.Z;
                 // BoundingFrustum is a class, so setting Matrix through the getter updates the
-                // stored frustum. It uses the view matrix from the previous update, since the new
-                // one is built below.
-                ViewFrustum.Matrix = viewMatrix * projectionMatrix;
+                // stored frustum. It uses the view from this step's position and target.
+                ViewFrustum.Matrix = Matrix.CreateLookAt(CameraPosition, CameraTarget, Vector3.Up) * projectionMatrix;
             }
 
             //Rebuild the view matrix
