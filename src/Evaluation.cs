@@ -258,8 +258,9 @@ namespace HexChessBoard
                     tempScore += 10; // Encourages forward movement. Attempts to minimize single-piece retreat and near useless left right shuffling.
                 }
                 // The Move is rebuilt with tempScore as its last argument and written back into
-                // the list. Every other field is passed through unchanged, so adding a field to
-                // Move means updating this call.
+                // the list. Every other constructor field is passed through unchanged, so adding a
+                // parameter to Move means updating this call. The captured piece's flags stay unset,
+                // as MovePiece records its own Move.
                 possibleMoves[i] = new Move(possibleMoves[i].SourceTilePiece, possibleMoves[i].SourceTileSide, possibleMoves[i].SourceTileIndex,
             possibleMoves[i].DestTileIndex, possibleMoves[i].DestTilePiece, possibleMoves[i].WasEnPassant, possibleMoves[i].EnPassantIndex, possibleMoves[i].SourceTilePieceHasMoved,
             possibleMoves[i].SourceTilePieceWasPawnOnStartingTile, possibleMoves[i].BoardRepeatCount, possibleMoves[i].BoardFiftyMoveCount, tempScore);

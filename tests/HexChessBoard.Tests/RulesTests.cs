@@ -4,7 +4,7 @@ using Xunit;
 namespace HexChessBoard.Tests
 {
     /// <summary>
-    /// Rules the play jobs rest on: the undo the search and the check filter use, that filter and en passant.
+    /// Rules the play jobs rest on: the undo the search and the check filter use, that filter, en passant and the computer's score.
     /// </summary>
     [Collection("Game")]
     public sealed class RulesTests
