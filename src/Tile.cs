@@ -402,7 +402,7 @@ namespace HexChessBoard
         /// </summary>
         public static void PlaceModelPositions(ref Tile[] tiles, GameVariant variant)
         {
-            float inititialX = 0.0f;
+            float initialX = 0.0f;
             float initialZ = 0.0f;
             float heightZ = 46.0f;
             float widthX = 78.0f;
@@ -414,7 +414,7 @@ namespace HexChessBoard
                     // A new file moves half a width (39) along X. Its first tile is raised by half
                     // a height for each file away from the edge. For example, Glinski file C
                     // starts at Z = 23 * 2 = 46, and its next rank sits at 0.
-                    inititialX += widthX / 2f;
+                    initialX += widthX / 2f;
                     switch (variant)
                     {
                         case GameVariant.Glinsky:
@@ -445,7 +445,7 @@ namespace HexChessBoard
                     }
                 }
 
-                tiles[c].Position = new Vector3(inititialX, 0.0f, initialZ);
+                tiles[c].Position = new Vector3(initialX, 0.0f, initialZ);
 
                 // Each further rank in the file sits one full height (46) lower.
                 initialZ -= heightZ;
