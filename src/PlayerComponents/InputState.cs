@@ -274,7 +274,7 @@ namespace HexChessBoard.PlayerComponents
             float rotation;
 
             GamePadThumbSticks leftThumbstick = CurrentGamePadStates[(int) controllingPlayer].ThumbSticks;
-            rotation = (float) Math.Atan2(leftThumbstick.Left.Y, CurrentGamePadStates[(int) controllingPlayer].ThumbSticks.Left.X);
+            rotation = (float) Math.Atan2(leftThumbstick.Left.Y, leftThumbstick.Left.X);
 
             // Upper bound is inclusive, so exactly π/3 belongs to this sector, not sector 2. A
             // centred stick gives Atan2(0, 0) = 0, which this sector and sector 4 both exclude, so
@@ -293,7 +293,7 @@ namespace HexChessBoard.PlayerComponents
             float rotation;
 
             GamePadThumbSticks leftThumbstick = CurrentGamePadStates[(int) controllingPlayer].ThumbSticks;
-            rotation = (float)Math.Atan2(leftThumbstick.Left.Y, CurrentGamePadStates[(int)controllingPlayer].ThumbSticks.Left.X);
+            rotation = (float)Math.Atan2(leftThumbstick.Left.Y, leftThumbstick.Left.X);
 
             if (rotation > (MathHelper.Pi * 2 / 6) && rotation <= (MathHelper.Pi * 4 / 6))
                 return true;
@@ -308,7 +308,7 @@ namespace HexChessBoard.PlayerComponents
             float rotation;
 
             GamePadThumbSticks leftThumbstick = CurrentGamePadStates[(int) controllingPlayer].ThumbSticks;
-            rotation = (float)Math.Atan2(leftThumbstick.Left.Y, CurrentGamePadStates[(int)controllingPlayer].ThumbSticks.Left.X);
+            rotation = (float)Math.Atan2(leftThumbstick.Left.Y, leftThumbstick.Left.X);
 
             // A stick pushed straight left with Y = 0 gives π and lands here.
             if (rotation > (MathHelper.Pi * 4 / 6) && rotation <= (MathHelper.Pi))
@@ -325,7 +325,7 @@ namespace HexChessBoard.PlayerComponents
             float rotation;
 
             GamePadThumbSticks leftThumbstick = CurrentGamePadStates[(int) controllingPlayer].ThumbSticks;
-            rotation = (float)Math.Atan2(leftThumbstick.Left.Y, CurrentGamePadStates[(int)controllingPlayer].ThumbSticks.Left.X);
+            rotation = (float)Math.Atan2(leftThumbstick.Left.Y, leftThumbstick.Left.X);
 
             // Lower bound is inclusive, so exactly -π/3 belongs here and not to sector 5.
             if (rotation < 0 && rotation >= (-MathHelper.Pi * 2 / 6))
@@ -342,7 +342,7 @@ namespace HexChessBoard.PlayerComponents
             float rotation;
 
             GamePadThumbSticks leftThumbstick = CurrentGamePadStates[(int) controllingPlayer].ThumbSticks;
-            rotation = (float)Math.Atan2(leftThumbstick.Left.Y, CurrentGamePadStates[(int)controllingPlayer].ThumbSticks.Left.X);
+            rotation = (float)Math.Atan2(leftThumbstick.Left.Y, leftThumbstick.Left.X);
 
             if (rotation < -(MathHelper.Pi * 2 / 6) && rotation >= -(MathHelper.Pi * 4 / 6))
                 return true;
@@ -358,7 +358,7 @@ namespace HexChessBoard.PlayerComponents
             float rotation;
 
             GamePadThumbSticks leftThumbstick = CurrentGamePadStates[(int) controllingPlayer].ThumbSticks;
-            rotation = (float)Math.Atan2(leftThumbstick.Left.Y, CurrentGamePadStates[(int)controllingPlayer].ThumbSticks.Left.X);
+            rotation = (float)Math.Atan2(leftThumbstick.Left.Y, leftThumbstick.Left.X);
 
             if (rotation < -(MathHelper.Pi * 4 / 6) && rotation >= -(MathHelper.Pi))
                 return true;
