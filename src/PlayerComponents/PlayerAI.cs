@@ -58,11 +58,11 @@ namespace HexChessBoard.PlayerComponents
             // it.
             bestMove.Score = Int32.MinValue;
 
-            int depth = (short)PlayerBoard.difficulty;
+            int depth = (int)PlayerBoard.difficulty;
             // Moves are gathered here, on the calling thread, from the copy. depth is passed by
             // reference and may be changed by the call.
             List<Move> possibleMoves = Evaluation.GetPossibleMoves(compareBoard, ref depth);
-            ThreadPool.QueueUserWorkItem((object Func) =>
+            ThreadPool.QueueUserWorkItem((object state) =>
             {
                 GetBestMove(PlayerBoard, compareBoard, depth, possibleMoves);
             });
